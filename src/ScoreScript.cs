@@ -26,8 +26,7 @@ public class ScoreScript : MonoBehaviour
         System.Array.Clear(generatedFace, 0, generatedFace.Length);
         playerScore = 0;
         roundScore = 0;
-        string newScore = "Score: " + playerScore.ToString();
-        scoreText.GetComponent<Text>().text = newScore;
+        scoreText.text = "Score: " + playerScore;
 
     }
 
