@@ -62,13 +62,9 @@ public class FaceSelector : MonoBehaviour
         verify.gameObject.SetActive(false);
         Answers.gameObject.SetActive(false);
 
-        hairToggle.GetComponent<Toggle>();
         hairToggle.isOn = false;
-        eyesToggle.GetComponent<Toggle>();
         eyesToggle.isOn = false;
-        noseToggle.GetComponent<Toggle>();
         noseToggle.isOn = false;
-        mouthToggle.GetComponent<Toggle>();
         mouthToggle.isOn = false;
 
         hairToggle.gameObject.SetActive(false);
